@@ -1,0 +1,6 @@
+[System.Serializable]
+public class PhraseRate
+{
+    public int id;
+    public int rating;
+}

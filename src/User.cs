@@ -1,0 +1,5 @@
+[System.Serializable]
+public class User
+{
+    public bool isLoginToFb;
+}
