@@ -1,0 +1,73 @@
+using System;
+using System.IO;
+using System.Net;
+using System.Net.Sockets;
+using Facebook.Unity;
+using UnityEngine;
+using UnityEngine.Purchasing;
+using Xunit;
+
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
+/// <summary>
+/// Each test: a fresh engine with its own persistentDataPath, the phrase server stand-in on a free
+/// localhost port, and the scenes registered as the start does. Commands go through the player.
+/// </summary>
+public abstract class GameTest : IDisposable
+{
+    readonly HttpListener server;
+    protected readonly string serverURL;
+    readonly string dataPath = Path.Combine(Path.GetTempPath(), "partygame-" + Guid.NewGuid());
+
+    protected GameTest()
+    {
+        TcpListener free = new TcpListener(IPAddress.Loopback, 0);
+        free.Start();
+        int port = ((IPEndPoint)free.LocalEndpoint).Port;
+        free.Stop();
+        server = PhraseServer.Start(port);
+        serverURL = "http://localhost:" + port + "/";
+        AndroidPermissionsManager.grantedPermissions.Clear();
+        UnityPurchasing.answerPaidForTests = false;
+        FB.IsLoggedIn = false;
+        FB.photos.Clear();
+        NewEngine();
+    }
+
+    /// <summary>
+    /// The engine as the phone starts the app: the data path stays, the rest is new.
+    /// </summary>
+    protected void NewEngine()
+    {
+        Player.Reset();
+        Application.persistentDataPath = dataPath;
+        Program.RegisterScenes();
+        Services.GetInstance().GetDataFileSevices().serverURL = serverURL;
+    }
+
+    public void Dispose()
+    {
+        server.Stop();
+        Directory.Delete(dataPath, true);
+    }
+
+    protected static string Checked(string output)
+    {
+        Assert.DoesNotContain("error:", output);
+        return output;
+    }
+
+    protected static string Do(params string[] commands)
+    {
+        string output = "";
+        foreach (string command in commands) output += Checked(Player.Do(command));
+        return output;
+    }
+
+    /// <summary>
+    /// Starts the game from Splash and lets it reach the menu.
+    /// </summary>
+    protected static string Launch() => Checked(Player.Begin("Splash")) + Do("wait 2");
+
+    protected static string Menu(string button) => Launch() + Do("click " + button);
+}
