@@ -587,8 +587,8 @@ public class PackSelectionUI : MonoBehaviour
     public void LeftButtonIsPressed()
     {
         Debug.Log("LeftButtonIsPressed");
-        // buttonIsPressed is set here but not cleared in this class, so later presses depend on it
-        // being reset elsewhere.
+        // buttonIsPressed is set here and cleared in AfterLeftButtonPressed or
+        // AfterRightButtonPressed when the move ends, so a press waits for the move before it.
         if (!buttonIsPressed && previousPageCount > 0)
         {
             buttonIsPressed = true;
@@ -610,6 +610,7 @@ public class PackSelectionUI : MonoBehaviour
             phrasePacks = Services.GetInstance().GetDataFileSevices().GetPhrasePacksPage(previousPageCount);
 
             previousPageCount--;
+            nextPageCount--;
             packScrollView.GetComponent<UISwipeManager>().LeftButtonIsPressed();
         }
 
@@ -622,7 +623,7 @@ public class PackSelectionUI : MonoBehaviour
     /// </summary>
     public void AfterLeftButtonPressed()
     {
-        
+        buttonIsPressed = false;
     }
 
     //RIGHT BUTTON PRESSED
@@ -651,6 +652,7 @@ public class PackSelectionUI : MonoBehaviour
             }
             phrasePacks = Services.GetInstance().GetDataFileSevices().GetPhrasePacksPage(nextPageCount);
             nextPageCount++;
+            previousPageCount++;
             packScrollView.GetComponent<UISwipeManager>().RightButtonIsPressed();
         }
 
@@ -664,7 +666,7 @@ public class PackSelectionUI : MonoBehaviour
     /// </summary>
     public void AfterRightButtonPressed()
     {
-        
+        buttonIsPressed = false;
     }
 
     //NEXT BUTTON IS PRESSED

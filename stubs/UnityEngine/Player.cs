@@ -171,9 +171,9 @@ namespace UnityEngine
         static void Drag(Transform target, float dx)
         {
             PointerEventData data = new PointerEventData { delta = new Vector2(dx, 0) };
-            foreach (IBeginDragHandler handler in target.gameObject.components.OfType<IBeginDragHandler>()) handler.OnBeginDrag(data);
+            foreach (IBeginDragHandler handler in target.gameObject.components.OfType<IBeginDragHandler>().ToArray()) handler.OnBeginDrag(data);
             data.position = new Vector2(dx, 0);
-            foreach (IEndDragHandler handler in target.gameObject.components.OfType<IEndDragHandler>()) handler.OnEndDrag(data);
+            foreach (IEndDragHandler handler in target.gameObject.components.OfType<IEndDragHandler>().ToArray()) handler.OnEndDrag(data);
         }
     }
 }
