@@ -70,4 +70,12 @@ public abstract class GameTest : IDisposable
     protected static string Launch() => Checked(Player.Begin("Splash")) + Do("wait 2");
 
     protected static string Menu(string button) => Launch() + Do("click " + button);
+
+    /// <summary>
+    /// From the menu to the first pre-turn screen: Party Starters, 30 seconds a turn.
+    /// </summary>
+    protected static string StartGame(string teamsButton = "TwoTeamsButton") =>
+        Menu("PlayButton") + Do("click Party Starters", "click " + teamsButton, "click ThirtySecButton", "click NextButton");
+
+    protected static string TextOf(string name) => Player.Find(name).GetComponent<UnityEngine.UI.Text>().text;
 }
