@@ -176,7 +176,8 @@ public class UIManager : MonoBehaviour
         }
         else
         {
-            
+            // As the cancel button does, the turn's countdown waits while the popup is open.
+            transform.Find("GamePlayUI").GetComponent<GamePlay>().PauseGame();
             ActivePanelByNameOnPreviousPanel("QuitGamePopupUI");
         }
 

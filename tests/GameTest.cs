@@ -1,5 +1,6 @@
 using System;
 using System.IO;
+using System.Linq;
 using System.Net;
 using System.Net.Sockets;
 using Facebook.Unity;
@@ -76,6 +77,8 @@ public abstract class GameTest : IDisposable
     /// </summary>
     protected static string StartGame(string teamsButton = "TwoTeamsButton") =>
         Menu("PlayButton") + Do("click Party Starters", "click " + teamsButton, "click ThirtySecButton", "click NextButton");
+
+    protected static int Lines(string screen, string line) => screen.Split('\n').Count(l => l.Trim() == line);
 
     protected static string TextOf(string name) => Player.Find(name).GetComponent<UnityEngine.UI.Text>().text;
 }

@@ -1,12 +1,9 @@
-using System.Linq;
 using UnityEngine;
 using UnityEngine.Purchasing;
 using Xunit;
 
 public class PackSelectionTests : GameTest
 {
-    static int Lines(string screen, string name) => screen.Split('\n').Count(line => line.Trim() == name);
-
     static Transform PackButton(string packName) => Player.Find(packName).transform.parent;
 
     static PhrasePack Pack(string packName) =>
