@@ -47,10 +47,11 @@ public class GameOverUI : MonoBehaviour
 
             // Keeps the first team with the highest score so far. A later team with an equal score
             // does not take over; instead it is recorded in the draw list together with the
-            // current leader.
+            // current leader. A new leader starts the draw list afresh.
             if (teams[WinnerTeamCount].totalScore < teams[i].totalScore)
             {
                 WinnerTeamCount = i;
+                gameDrawPlayerIndex.Clear();
                 Debug.Log("WinnerTeamCount = " + i);
 
 
@@ -92,9 +93,9 @@ public class GameOverUI : MonoBehaviour
         {
             Debug.Log("gameDrawPlayerIndex.Count = " + gameDrawPlayerIndex.Count);
 
-                // Example: with scores 5, 5, 8 the list holds 0 and 1 and the leader becomes 2.
-                // Since 8 > 5, no draw is shown and only team 2 is the winner. With scores 5, 5,
-                // both show DRAW!, replacing WINNER!.
+                // Example: with scores 5, 5, 8 the list held 0 and 1 until team 2 led and emptied
+                // it, so no draw is shown and only team 2 is the winner. With scores 5, 5, 8, 8 the
+                // list holds 2 and 3, and both show DRAW!, replacing WINNER!.
                 if (teams[WinnerTeamCount].totalScore <= teams[gameDrawPlayerIndex[0]].totalScore)
                 {
                     foreach (int _winnerIndex in gameDrawPlayerIndex)
