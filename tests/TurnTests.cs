@@ -63,6 +63,6 @@ public class TurnTests : GameTest
         timer = TextOf("TimerText");
         Assert.Contains("QuitGamePopupUI", Do("back", "wait 2", "screen"));
         Assert.Equal(timer, TextOf("TimerText"));
-        Assert.Contains("GameOverUI", Do("click YesButton", "screen"));
+        Assert.Contains("GameOverUI", Do("click NoButton", "back", "click YesButton", "screen"));
     }
 }

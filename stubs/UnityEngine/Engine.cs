@@ -184,14 +184,7 @@ namespace UnityEngine
         {
             if (sceneToLoad != null) LoadScene(sceneToLoad);
             frame++;
-            foreach (Component c in starting.ToArray())
-            {
-                if (!c.destroyed && !c.on) continue;
-                starting.Remove(c);
-                if (c.destroyed) continue;
-                c.started = true;
-                Send(c, "Start");
-            }
+            Starts();
             foreach (Component c in all.ToArray())
                 if (c.on && c.started && !c.destroyed) Send(c, "Update");
             foreach (var call in invokes.Where(i => i.frame <= frame).ToArray())
@@ -223,6 +216,18 @@ namespace UnityEngine
                 }
             }
             Input.escape = false;
+        }
+
+        internal static void Starts()
+        {
+            foreach (Component c in starting.ToArray())
+            {
+                if (!c.destroyed && !c.on) continue;
+                starting.Remove(c);
+                if (c.destroyed) continue;
+                c.started = true;
+                Send(c, "Start");
+            }
         }
 
         static void Kill(GameObject go)

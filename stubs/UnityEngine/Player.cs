@@ -63,6 +63,8 @@ namespace UnityEngine
             string rest = words.Length > 1 ? words[1] : "";
             try
             {
+                // As in Unity, input comes in a frame's Update phase, after that frame's pending Starts.
+                Engine.Starts();
                 switch (words[0])
                 {
                     case "screen":
