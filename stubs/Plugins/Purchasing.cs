@@ -89,7 +89,7 @@ namespace UnityEngine.Purchasing
         public static void Initialize(IStoreListener listener, ConfigurationBuilder builder)
         {
             Dictionary<string, string> catalog = File.ReadAllLines(Path.Combine(AppContext.BaseDirectory, "IAPCatalog.txt"))
-                .Select(line => line.Split(' ', 2)).Where(entry => entry.Length == 2).ToDictionary(entry => entry[0], entry => entry[1]);
+                .Where(line => !line.StartsWith("#")).Select(line => line.Split(' ', 2)).ToDictionary(entry => entry[0], entry => entry[1]);
             List<Product> products = builder.productIDs.Where(catalog.ContainsKey).Select(id => new Product
             {
                 definition = new ProductDefinition { id = id },

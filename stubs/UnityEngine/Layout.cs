@@ -103,7 +103,7 @@ namespace UnityEngine
             return Tree(root).SelectMany(g => g.components).First(type.IsInstanceOfType);
         }
 
-        internal static IEnumerable<GameObject> Tree(GameObject go) =>
+        static IEnumerable<GameObject> Tree(GameObject go) =>
             new[] { go }.Concat(go.transform.children.SelectMany(child => Tree(child.gameObject)));
     }
 }
