@@ -100,10 +100,12 @@ namespace UnityEngine
                 Component c = t.gameObject.components.FirstOrDefault(type.IsInstanceOfType);
                 if (c is not null) return c;
             }
-            return Tree(root).SelectMany(g => g.components).First(type.IsInstanceOfType);
+            return Tree(root, false).SelectMany(g => g.components).First(type.IsInstanceOfType);
         }
 
-        static IEnumerable<GameObject> Tree(GameObject go) =>
-            new[] { go }.Concat(go.transform.children.SelectMany(child => Tree(child.gameObject)));
+        // The object and those under it in tree order; with activeOnly, those that are active.
+        internal static IEnumerable<GameObject> Tree(GameObject go, bool activeOnly) => activeOnly && !go.activeSelf
+            ? new GameObject[0]
+            : new[] { go }.Concat(go.transform.children.SelectMany(child => Tree(child.gameObject, activeOnly)));
     }
 }

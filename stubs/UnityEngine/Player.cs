@@ -152,8 +152,7 @@ namespace UnityEngine
             foreach (Transform child in go.transform.children) Show(child.gameObject, depth + 1);
         }
 
-        static IEnumerable<GameObject> Active(GameObject go) =>
-            go.activeSelf ? new[] { go }.Concat(go.transform.children.SelectMany(child => Active(child.gameObject))) : new GameObject[0];
+        static IEnumerable<GameObject> Active(GameObject go) => Layout.Tree(go, true);
 
         // NAME is an object's name, else a text on it or under it; the last in tree order, or NAME#N the Nth.
         static T Pick<T>(string spec, Func<T, bool> usable) where T : Component
