@@ -49,18 +49,23 @@ public class DataFileServices : MonoBehaviour
         yield return www.SendWebRequest();
         _progressBar.fillAmount = www.downloadProgress;
 
+        string packsJson = null;
         if (string.IsNullOrEmpty(www.error))
         {
-            phrasePacks = jsonManager.ConvertToObj<PhrasePackServer>(www.downloadHandler.text).phrasePacks;
-            File.WriteAllText(GetDataFilePath(), www.downloadHandler.text);
+            packsJson = www.downloadHandler.text;
+            File.WriteAllText(GetDataFilePath(), packsJson);
         }
         else
         {
             Debug.Log("packs download failed: " + www.error);
             if (IsFileExist())
             {
-                phrasePacks = jsonManager.ConvertToObj<PhrasePackServer>(File.ReadAllText(GetDataFilePath())).phrasePacks;
+                packsJson = File.ReadAllText(GetDataFilePath());
             }
+        }
+        if (packsJson != null)
+        {
+            phrasePacks = jsonManager.ConvertToObj<PhrasePackServer>(packsJson).phrasePacks;
         }
 
         // The store learns the product IDs of this platform.
