@@ -32,11 +32,18 @@ public class GameOverUI : MonoBehaviour
 
     /// <summary>
     /// Team i is shown in child i of playerPanel, so the panel needs at least as many children as
-    /// there are teams.
+    /// there are teams. Each enable starts afresh: no leader, no draw and every slot and mark hidden.
     /// </summary>
     void SetPanelOnEnable()
     {
         teams = Services.GetInstance().appManger.GetPalyingTeams();
+        WinnerTeamCount = 0;
+        gameDrawPlayerIndex.Clear();
+        foreach (Transform _player in playerPanel)
+        {
+            _player.gameObject.SetActive(false);
+            _player.Find("WinnerText").gameObject.SetActive(false);
+        }
 
         for (int i =0; i< teams.Count;i++)
         {

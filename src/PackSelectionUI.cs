@@ -90,8 +90,7 @@ public class PackSelectionUI : MonoBehaviour
     /// </summary>
     const string UI_Prefab_Path = "Prefabs/UI/";
     /// <summary>
-    /// Stays true once mix mode has been entered, so paging keeps redrawing the mix selection
-    /// panels even after the back button leaves mix mode.
+    /// True while mix mode is on, so paging redraws the mix selection panels.
     /// </summary>
     public bool isMixPackPressed;
 
@@ -124,8 +123,13 @@ public class PackSelectionUI : MonoBehaviour
         // screen always opens in normal select mode.
         phrasePacksToMix = new List<PhrasePack> ();
         isMisPhrasePackScreen = false;
-        // Adds a fresh button for every pack to contentGrid on each enable and never clears the
-        // old ones here, so the buttons from earlier enables are still present.
+        isMixPackPressed = false;
+        // Removes the buttons of an earlier enable, then adds a fresh button for every pack to
+        // contentGrid.
+        foreach (Transform child in contentGrid)
+        {
+            Destroy(child.gameObject);
+        }
         SpawningPack();
     }
 
@@ -568,6 +572,7 @@ public class PackSelectionUI : MonoBehaviour
         {
             SoundManager.GetInstance().PlayButtonSound();
             isMisPhrasePackScreen = false;
+            isMixPackPressed = false;
 
             nextButtonObj.SetActive(false);
             mixPhrasePackButton.SetActive(true);

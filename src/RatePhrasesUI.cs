@@ -63,7 +63,14 @@ public class RatePhrasesUI : MonoBehaviour
     void SetRatePhraseObj()
     {
         // The template row is reused for the first phrase and copies are added for the rest.
-        // Copies are added on every enable without removing the old ones.
+        // Copies from an earlier enable are removed first.
+        foreach (Transform child in phraseGrid)
+        {
+            if (child != rateAPhraseObj.transform)
+            {
+                Destroy(child.gameObject);
+            }
+        }
         phraseList = Services.GetInstance().appManger.GetUsedPhrases();
         int _size = phraseList.Count;
         for (int i = 0; i < _size; i++)

@@ -35,14 +35,14 @@ public class WaitingPanelUI : MonoBehaviour
 
     private void OnDestroy()
     {
-        iTween.Stop();
+        iTween.Stop(gameObject);
     }
     /// <summary>
-    /// iTween.Stop() with no target stops every tween in the scene. OnEnable starts the spin again.
+    /// Stops only this panel's spin, the tween on its own object. OnEnable starts it again.
     /// </summary>
     private void OnDisable()
     {
-        iTween.Stop();
+        iTween.Stop(gameObject);
     }
 
 }

@@ -23,9 +23,26 @@ public class GameOverTests : GameTest
         string screen = GameOverWith(scores);
         Assert.Contains("TeamNameText \"Green\"", screen);
         Assert.Contains("ScoreText \"" + scores[1] + "\"", screen);
+        Assert.Equal(marks, Marks(scores.Length));
+    }
+
+    static string[] Marks(int count)
+    {
         Transform panel = Player.Find("PlayerPanel").transform;
-        Assert.Equal(marks, Enumerable.Range(0, scores.Length).Select(i => panel.GetChild(i).Find("WinnerText"))
-            .Select(mark => mark.gameObject.activeSelf ? mark.GetComponent<UnityEngine.UI.Text>().text : ""));
+        return Enumerable.Range(0, count).Select(i => panel.GetChild(i).Find("WinnerText"))
+            .Select(mark => mark.gameObject.activeSelf ? mark.GetComponent<UnityEngine.UI.Text>().text : "").ToArray();
+    }
+
+    [Fact]
+    public void EnabledAgainForFewerTeamsItMarksOnlyTheNewTopTeams()
+    {
+        GameOverWith(3, 2, 7);
+        var teams = Services.GetInstance().appManger.GetPalyingTeams();
+        teams.RemoveAt(2);
+        teams[0].totalScore = teams[1].totalScore = 4;
+        EnableAgain("GameOverUI");
+        Assert.Equal(new[] { "DRAW!", "DRAW!", "" }, Marks(3));
+        Assert.False(Player.Find("PlayerPanel").transform.GetChild(2).gameObject.activeSelf);
     }
 
     [Fact]
@@ -48,7 +65,9 @@ public class GameOverTests : GameTest
         Do("click PlayButton", "click NextButton", "click NextButton", "click NextButton", "click CancelButton", "click YesButton");
         var used = Services.GetInstance().appManger.GetUsedPhrases().ToList();
         string screen = Do("click RatePhraseButton", "screen");
-        foreach (Phrase phrase in used) Assert.Contains("PhraseText \"" + phrase.phraseText + "\"", screen);
+        EnableAgain("RatePhrasesUI");
+        screen = Do("screen");
+        foreach (Phrase phrase in used) Assert.Equal(1, Lines(screen, "PhraseText \"" + phrase.phraseText + "\""));
         Assert.DoesNotContain("RatePhrasesUI", Do("click BackButton", "screen"));
         screen = Do("click RatePhraseButton", "click Star3#1", "click Star5#2", "click Star1#2", "screen");
         Assert.Equal(4, Lines(screen, "Star1 image=FullStar [button]") + Lines(screen, "Star2 image=FullStar [button]") + Lines(screen, "Star3 image=FullStar [button]"));

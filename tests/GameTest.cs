@@ -78,6 +78,18 @@ public abstract class GameTest : IDisposable
     protected static string StartGame(string teamsButton = "TwoTeamsButton") =>
         Menu("PlayButton") + Do("click Party Starters", "click " + teamsButton, "click ThirtySecButton", "click NextButton");
 
+    /// <summary>
+    /// Disables the panel and enables it again, as Unity does when a panel is hidden and shown, and
+    /// lets a frame pass.
+    /// </summary>
+    protected static void EnableAgain(string panelName)
+    {
+        GameObject panel = Player.Find(panelName);
+        panel.SetActive(false);
+        panel.SetActive(true);
+        Do("");
+    }
+
     protected static int Lines(string screen, string line) => screen.Split('\n').Count(l => l.Trim() == line);
 
     protected static string TextOf(string name) => Player.Find(name).GetComponent<UnityEngine.UI.Text>().text;

@@ -13,6 +13,8 @@ public class PackSelectionTests : GameTest
     public void TappingAPackOpensTheTeamSelectionHeadedByItsName()
     {
         string output = Menu("PlayButton") + Do("click Coming Soon");
+        EnableAgain("PackSelectionUI");
+        Assert.Equal(1, Lines(Do("screen"), "NameText \"Party Starters\""));
         Assert.Contains("toast: Sorry: This pack appears to be empty", output);
         string screen = Do("click Party Starters", "screen");
         Assert.Contains("HeadingText \"Party Starters\"", screen);
@@ -43,6 +45,7 @@ public class PackSelectionTests : GameTest
         Assert.Contains("MixPhrasePackButton", screen);
         Assert.DoesNotContain("NextButton", screen);
         Assert.Equal(0, Lines(screen, "BlueSelectionPanel"));
+        Assert.Equal(0, Lines(Do("click RightButton", "wait 0.5", "screen"), "BlueSelectionPanel"));
         Assert.Contains("MainMenuUI", Do("click BackButton", "screen"));
     }
 
