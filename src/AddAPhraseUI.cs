@@ -152,9 +152,7 @@ public class AddAPhraseUI : MonoBehaviour
     {
         Debug.Log(_message);
 
-        PhrasePackServer phraseunPackList = new PhrasePackServer();
-
-        phraseunPackList = jsonManager.ConvertToObj<PhrasePackServer>(_message);
+        PhrasePackServer phraseunPackList = jsonManager.ConvertToObj<PhrasePackServer>(_message);
 
 
         if (phraseunPackList.success)

@@ -148,7 +148,6 @@ public class PackSelectionUI : MonoBehaviour
         // 2.
         for (int i = 1; i <= 1; i++)
         {
-            phrasePacks = new List<PhrasePack>();
             phrasePacks = Services.GetInstance().GetDataFileSevices().GetPhrasePacksPage(i);
             if (phrasePacks.Count > 0)
             {
@@ -168,7 +167,6 @@ public class PackSelectionUI : MonoBehaviour
     /// </summary>
     void SpawningPack()
     {
-        phrasePacks = new List<PhrasePack>();
         phrasePacks = Services.GetInstance().GetDataFileSevices().GetPheasePacks();
 
         for (int i = 0; i < phrasePacks.Count; i++)

@@ -32,8 +32,7 @@ public class QuitGamePopupUI : MonoBehaviour
 
     void SetPanelOnEnable()
     {
-        List<Team> _playingTeams = new List<Team> ();
-        _playingTeams = Services.GetInstance ().appManger.GetPalyingTeams ();
+        List<Team> _playingTeams = Services.GetInstance ().appManger.GetPalyingTeams ();
         for (int i = 0; i < _playingTeams.Count; i++) 
         {
             // One child of playerPanel per team, so there must be at least as many children as
