@@ -15,7 +15,7 @@ public class GameOverUI : MonoBehaviour
 
     UIManager uiManager;
 
-    int WinnerTeamCount;
+    int winnerTeamIndex;
     List<int> gameDrawPlayerIndex = new List<int>();
 
     private void OnEnable()
@@ -37,7 +37,7 @@ public class GameOverUI : MonoBehaviour
     void SetPanelOnEnable()
     {
         teams = Services.GetInstance().appManger.GetPalyingTeams();
-        WinnerTeamCount = 0;
+        winnerTeamIndex = 0;
         gameDrawPlayerIndex.Clear();
         foreach (Transform _player in playerPanel)
         {
@@ -49,26 +49,26 @@ public class GameOverUI : MonoBehaviour
         {
             SetPlayer(teams[i], playerPanel.GetChild(i));
 
-            Debug.Log("WinnerTeamCount = " + WinnerTeamCount);
+            Debug.Log("winnerTeamIndex = " + winnerTeamIndex);
             Debug.Log("teams[" + i + "].totalScore = " + teams[i].totalScore);
 
             // Keeps the first team with the highest score so far. A later team with an equal score
             // does not take over; instead it is recorded in the draw list together with the
             // current leader. A new leader starts the draw list afresh.
-            if (teams[WinnerTeamCount].totalScore < teams[i].totalScore)
+            if (teams[winnerTeamIndex].totalScore < teams[i].totalScore)
             {
-                WinnerTeamCount = i;
+                winnerTeamIndex = i;
                 gameDrawPlayerIndex.Clear();
-                Debug.Log("WinnerTeamCount = " + i);
+                Debug.Log("winnerTeamIndex = " + i);
 
 
-            }else if(teams[WinnerTeamCount].totalScore == teams[i].totalScore)
+            }else if(teams[winnerTeamIndex].totalScore == teams[i].totalScore)
             {
                 if(i > 0)
                 {
-                    if (!gameDrawPlayerIndex.Contains(WinnerTeamCount))
+                    if (!gameDrawPlayerIndex.Contains(winnerTeamIndex))
                     {
-                        gameDrawPlayerIndex.Add(WinnerTeamCount);
+                        gameDrawPlayerIndex.Add(winnerTeamIndex);
                     }
                     gameDrawPlayerIndex.Add(i);
                 }
@@ -90,10 +90,10 @@ public class GameOverUI : MonoBehaviour
     void SetWinner()
     {
         // A top score of zero or less shows no winner.
-        if (teams[WinnerTeamCount].totalScore > 0)
+        if (teams[winnerTeamIndex].totalScore > 0)
         {
-            playerPanel.GetChild(WinnerTeamCount).Find("WinnerText").gameObject.SetActive(true);
-            playerPanel.GetChild(WinnerTeamCount).Find("WinnerText").GetComponent<Text>().text = "WINNER!";
+            playerPanel.GetChild(winnerTeamIndex).Find("WinnerText").gameObject.SetActive(true);
+            playerPanel.GetChild(winnerTeamIndex).Find("WinnerText").GetComponent<Text>().text = "WINNER!";
         }
 
         if (gameDrawPlayerIndex.Count > 0)
@@ -103,7 +103,7 @@ public class GameOverUI : MonoBehaviour
                 // Example: with scores 5, 5, 8 the list held 0 and 1 until team 2 led and emptied
                 // it, so no draw is shown and only team 2 is the winner. With scores 5, 5, 8, 8 the
                 // list holds 2 and 3, and both show DRAW!, replacing WINNER!.
-                if (teams[WinnerTeamCount].totalScore <= teams[gameDrawPlayerIndex[0]].totalScore)
+                if (teams[winnerTeamIndex].totalScore <= teams[gameDrawPlayerIndex[0]].totalScore)
                 {
                     foreach (int _winnerIndex in gameDrawPlayerIndex)
                     {
