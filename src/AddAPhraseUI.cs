@@ -152,19 +152,19 @@ public class AddAPhraseUI : MonoBehaviour
     {
         Debug.Log(_message);
 
-        PhrasePackServer phraseunPackList = jsonManager.ConvertToObj<PhrasePackServer>(_message);
+        PhrasePackServer serverReply = jsonManager.ConvertToObj<PhrasePackServer>(_message);
 
 
-        if (phraseunPackList.success)
+        if (serverReply.success)
         {
-            Debug.Log(phraseunPackList.success);
+            Debug.Log(serverReply.success);
             Services.GetInstance().appManger.showToastOnUiThread("Your phrase submission has been successfully received and will be reviewed by our team.", "Thank you!");
 
             BackButtonIsPressed();
         }
         else
         {
-            Debug.Log(phraseunPackList.success);
+            Debug.Log(serverReply.success);
             Services.GetInstance().appManger.showToastOnUiThread("Something went wrong. Please try again later.", "Sorry");
 
             submitButton.interactable = true;
