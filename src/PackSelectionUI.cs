@@ -216,7 +216,7 @@ public class PackSelectionUI : MonoBehaviour
         //check updated phrase pack
         var _difrrentUpdate = (int)d.TotalSeconds - _phrasePack.updated_at;
         string priceText;
-        string coinProductID = null;
+        string productID = null;
         if (string.IsNullOrEmpty (_phrasePack.phrasePackIcon))
         {
             pack.transform.Find("Icon").gameObject.SetActive (false);
@@ -231,25 +231,25 @@ public class PackSelectionUI : MonoBehaviour
         // then show "NA" when locked or "Free" when unlocked.
         if (Application.platform == RuntimePlatform.Android)
         {
-            coinProductID = _phrasePack.phrasePackInAppIDAndroid;
+            productID = _phrasePack.phrasePackInAppIDAndroid;
         }
         else if (Application.platform == RuntimePlatform.IPhonePlayer)
         {
-            coinProductID = _phrasePack.phrasePackInAppIDIOS;
+            productID = _phrasePack.phrasePackInAppIDIOS;
         }else if (Application.platform == RuntimePlatform.WindowsEditor)
         {
-            coinProductID = _phrasePack.phrasePackInAppIDAndroid;
+            productID = _phrasePack.phrasePackInAppIDAndroid;
         }
 
         // A pack with no product ID shows "NA". SelectPack reads this text back to refuse opening
         // the purchase popup.
-        if (string.IsNullOrEmpty (coinProductID))
+        if (string.IsNullOrEmpty (productID))
         {
             priceText = "NA";
         } 
         else 
         {
-            priceText = Services.GetInstance ().GetIAPServices ().GetProductPriceByID (coinProductID);
+            priceText = Services.GetInstance ().GetIAPServices ().GetProductPriceByID (productID);
         }
 
         // 604800 seconds is 7 × 24 × 3600, so a pack created within the last 7 days gets the new
@@ -292,7 +292,7 @@ public class PackSelectionUI : MonoBehaviour
         {
             pack.transform.Find("LockSprite").gameObject.SetActive (false);
 
-            if (string.IsNullOrEmpty (coinProductID))
+            if (string.IsNullOrEmpty (productID))
             {
                 pack.transform.Find("UnlockSprite").gameObject.SetActive (false);
                 pack.transform.Find("UnlockFreeSprite").gameObject.SetActive (true);
