@@ -64,9 +64,9 @@ public class GameOverTests : GameTest
         StartGame();
         Do("click PlayButton", "click NextButton", "click NextButton", "click NextButton", "click CancelButton", "click YesButton");
         var used = Services.GetInstance().appManger.GetUsedPhrases().ToList();
-        string screen = Do("click RatePhraseButton", "screen");
+        Do("click RatePhraseButton");
         EnableAgain("RatePhrasesUI");
-        screen = Do("screen");
+        string screen = Do("screen");
         foreach (Phrase phrase in used) Assert.Equal(1, Lines(screen, "PhraseText \"" + phrase.phraseText + "\""));
         Assert.DoesNotContain("RatePhrasesUI", Do("click BackButton", "screen"));
         screen = Do("click RatePhraseButton", "click Star3#1", "click Star5#2", "click Star1#2", "screen");
